@@ -76,9 +76,9 @@ public class infoGame : MonoBehaviour
             Animals[i].SetActive(false);
             Animalsinfo[i].SetActive(false);
         }
-        // Element 16 is the only entry shown on the Skin tab, so Animals needs at least 17
-        // entries.
-        Animals[16].SetActive(true);
+        // Element 12, the skin preview, is the only entry shown on the Skin tab, so Animals needs
+        // at least 13 entries.
+        Animals[12].SetActive(true);
         Animalsicon.SetActive(false);
         BackBtn.SetActive(false);
     }
