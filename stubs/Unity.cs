@@ -229,12 +229,13 @@ namespace UnityEngine
             foreach (var b in live) if (Runs(b)) Call(b, "Update");
             Time.time += Time.deltaTime;
             // A due time counts as reached within a small error of the summed frame times.
-            foreach (var r in routines.ToArray().Where(r => r.frame < frame && r.due <= Time.time + 1e-3f))
+            bool Due(float due) => due <= Time.time + 1e-3f;
+            foreach (var r in routines.ToArray().Where(r => r.frame < frame && Due(r.due)))
             {
                 routines.Remove(r);
                 if (r.owner) Step(r.owner, r.routine);
             }
-            foreach (var d in destroys.ToArray().Where(d => d.due <= Time.time + 1e-3f))
+            foreach (var d in destroys.ToArray().Where(d => Due(d.due)))
             {
                 destroys.Remove(d);
                 Kill(d.obj);
