@@ -87,7 +87,7 @@ public class InDen : MonoBehaviour
             {
                 mateChild[i].GetComponent<AIfriendC>().enabled = false;
             }
-            // Sleep starts 1.5 s after StartRest. The coroutine is not stopped when sleep is
+            // Sleep starts 1.5 s after StartRest. The coroutine is stopped when sleep is
             // toggled off.
             StartCoroutine(startsleep());
             
@@ -99,6 +99,7 @@ public class InDen : MonoBehaviour
         }
         if (!sleepplayer)
         {
+            StopAllCoroutines();
             cfpp1.SetActive(true);
             for (int i = 0; i < anim.Length; i++)
             {

@@ -93,6 +93,7 @@ namespace UnityEngine
     {
         internal bool started;
         public void StartCoroutine(IEnumerator routine) => Engine.Step(this, routine);
+        public void StopAllCoroutines() => Engine.routines.RemoveAll(r => r.owner == this);
         public static void print(object message) => Console.WriteLine(message);
     }
 
@@ -216,7 +217,7 @@ namespace UnityEngine
     {
         public static readonly List<GameObject> scene = new();
         internal static readonly List<(Object obj, float due)> destroys = new();
-        static readonly List<(MonoBehaviour owner, IEnumerator routine, float due, int frame)> routines = new();
+        internal static readonly List<(MonoBehaviour owner, IEnumerator routine, float due, int frame)> routines = new();
         static int frame;
 
         public static void Frame()

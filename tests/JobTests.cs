@@ -141,6 +141,8 @@ public class JobTests
         Run("click Den sleep");
         Assert.True(Active("Controls") && FamilyAI() && Get<PlayerAnimationC>("Player").enabled);
         Assert.Equal("EndRest", Clip("Child"));
+        Run("click Den sleep", "run 10", "click Den sleep", "run 80");
+        Assert.Equal("EndRest", Clip("Child"));
     }
 
     [Fact]
